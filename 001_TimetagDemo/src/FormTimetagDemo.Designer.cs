@@ -29,6 +29,7 @@ namespace TimetagDemo {
       this.timer1 = new System.Windows.Forms.Timer( this.components );
       this.checkBoxReadTags = new System.Windows.Forms.CheckBox();
       this.checkBoxUse10MHz = new System.Windows.Forms.CheckBox();
+      this.buttonCalibrate = new System.Windows.Forms.Button();
       this.SuspendLayout();
       // 
       // ButtonOpen
@@ -80,11 +81,22 @@ namespace TimetagDemo {
       this.checkBoxUse10MHz.UseVisualStyleBackColor = true;
       this.checkBoxUse10MHz.CheckedChanged += new System.EventHandler( this.checkBoxUse10MHz_CheckedChanged );
       // 
+      // buttonCalibrate
+      // 
+      this.buttonCalibrate.Location = new System.Drawing.Point( 230, 23 );
+      this.buttonCalibrate.Name = "buttonCalibrate";
+      this.buttonCalibrate.Size = new System.Drawing.Size( 75, 23 );
+      this.buttonCalibrate.TabIndex = 14;
+      this.buttonCalibrate.Text = "Calibrate";
+      this.buttonCalibrate.UseVisualStyleBackColor = true;
+      this.buttonCalibrate.Click += new System.EventHandler( this.buttonCalibrate_Click );
+      // 
       // FormTimetagDemo
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 13F );
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size( 473, 519 );
+      this.Controls.Add( this.buttonCalibrate );
       this.Controls.Add( this.checkBoxUse10MHz );
       this.Controls.Add( this.checkBoxReadTags );
       this.Controls.Add( this.richTextBox1 );
@@ -108,6 +120,7 @@ namespace TimetagDemo {
     private System.Windows.Forms.Timer timer1;
     private System.Windows.Forms.CheckBox checkBoxReadTags;
     private System.Windows.Forms.CheckBox checkBoxUse10MHz;
+    private System.Windows.Forms.Button buttonCalibrate;
 
   }
 }
