@@ -90,6 +90,7 @@ namespace TimetagDemo.Tests
             Tick();
             double resolution = Field<TTInterface>("ttInterface").GetResolution();
             Assert.EndsWith("Errors:\t\tno errors\n\n"
+                + "Channel: 2  TimeDiff [ns]: " + 2000 * resolution * 1e9 + "\n"
                 + "Channel: 3  TimeDiff [ns]: " + 5000 * resolution * 1e9 + "\n"
                 + "Channel: 1  TimeDiff [ns]: " + 1000 * resolution * 1e9 + "\n", Text);
 

@@ -128,9 +128,8 @@ namespace TimetagDemo {
           pre = time;
           // Converts ticks to ns using resolution in seconds, e.g. 200 ticks at 5e-12 s give 1 ns.
           Double diffNano = diff * ttInterface.GetResolution() * 1e9;
-          // Rows 0 and 1 still update pre but are not printed, so a read of two or fewer tags
-          // prints nothing.
-          if( i > 1 )
+          // Row 0 still updates pre but is not printed, so a read of one tag prints nothing.
+          if( i > 0 )
             richTextBox1.AppendText( "Channel: " + channels[i] + "  TimeDiff [ns]: " + diffNano + "\n" );
 
         }
