@@ -14,6 +14,6 @@ test: build
 	xvfb-run -a mono $(RUNNER) tests/bin/Release/net48/TimetagDemo.Tests.dll -noappdomain
 
 run: build
-	TIMETAG_PULSES=stubs/timetag/pulses.txt mono 001_TimetagDemo/bin/Release/net48/TimetagDemo.exe
+	TIMETAG_PULSES=stubs/timetag/pulses.txt mono TimetagDemo/bin/Release/net48/TimetagDemo.exe
 
 .PHONY: build test run
